@@ -1,0 +1,49 @@
+using System;
+using LanlaZa.ApplicationServices;
+using LanlaZa.EditorInput;
+using Teigha.Runtime;
+using Application = LanlaZa.ApplicationServices.Core.Application;
+
+namespace DotNetExamples
+{
+    public class CExtensionApplication : IExtensionApplication
+    {
+        private int m_nSystemVariableChangedCounter = 0;
+
+        /// <summary>
+        /// The counter goes up only when an editor exists; the formatted line is built but never
+        /// written out.
+        /// </summary>
+        private void Application_SystemVariableChanged(object sender, SystemVariableChangedEventArgs e)
+        {
+            // With no active document, doc is null and reading Editor throws before the null check
+            // below.
+            Document doc = Application.DocumentManager.MdiActiveDocument;
+            Editor ed = doc.Editor;
+
+            if (ed != null)
+            {
+                DateTime dt = DateTime.Now;
+                string a = dt.ToString("HH:mm:ss.ff");
+
+                string s = String.Format(
+                    "{0} ({1}) - " + "DotNetExamples::ExReactorEvent::Application_SystemVariableChanged : {2}",
+                        a,
+                        m_nSystemVariableChangedCounter++,
+                        e.Name
+                        );
+            }
+        }
+
+        /// <summary>
+        /// No reactors are attached here, so Application_SystemVariableChanged is never subscribed.
+        /// </summary>
+        public void Initialize()
+        {
+        }
+
+        public void Terminate()
+        {
+        }
+    }
+}
