@@ -11,8 +11,7 @@ namespace DotNetExamples
         private int m_nSystemVariableChangedCounter = 0;
 
         /// <summary>
-        /// The counter goes up only when an editor exists; the formatted line is built but never
-        /// written out.
+        /// The counter goes up only when an editor exists; the formatted line is written to it.
         /// </summary>
         private void Application_SystemVariableChanged(object sender, SystemVariableChangedEventArgs e)
         {
@@ -32,18 +31,21 @@ namespace DotNetExamples
                         m_nSystemVariableChangedCounter++,
                         e.Name
                         );
+                ed.WriteMessage("\n{0}", s);
             }
         }
 
         /// <summary>
-        /// No reactors are attached here, so Application_SystemVariableChanged is never subscribed.
+        /// Attaches Application_SystemVariableChanged as a reactor; Terminate detaches it.
         /// </summary>
         public void Initialize()
         {
+            Application.SystemVariableChanged += Application_SystemVariableChanged;
         }
 
         public void Terminate()
         {
+            Application.SystemVariableChanged -= Application_SystemVariableChanged;
         }
     }
 }

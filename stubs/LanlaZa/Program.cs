@@ -1,0 +1,44 @@
+// Stand-in for the CAD program (LanlaZa), which is not part of this project: it opens a drawing,
+// loads a .NET plug-in and runs the commands typed at its command line.
+using System;
+using LanlaZa.ApplicationServices;
+using LanlaZa.EditorInput;
+using LanlaZa.Runtime;
+using Application = LanlaZa.ApplicationServices.Core.Application;
+
+namespace LanlaZa
+{
+    public static class Program
+    {
+        /// <summary>
+        /// LanlaZa.exe drawing.dxf plugin.dll: reads commands until the end of input or QUIT, then
+        /// ends the plug-in and writes the drawing back.
+        /// </summary>
+        public static int Main(string[] args)
+        {
+            if (args.Length != 2)
+            {
+                Console.WriteLine("Usage: LanlaZa.exe drawing.dxf plugin.dll");
+                return 1;
+            }
+            Document doc = Application.DocumentManager.Open(args[0]);
+            ExtensionLoader loader = new ExtensionLoader();
+            loader.Load(args[1]);
+            while (true)
+            {
+                PromptResult res = doc.Editor.GetString("\nCommand");
+                string[] words = (res.StringResult ?? "").Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                if (res.Status == PromptStatus.Cancel || (words.Length == 1 && words[0].Equals("QUIT", StringComparison.OrdinalIgnoreCase)))
+                    break;
+                if (words.Length == 3 && words[0].Equals("SETVAR", StringComparison.OrdinalIgnoreCase))
+                    Application.SetSystemVariable(words[1], words[2]);
+                else if (words.Length > 0 && !loader.Run(res.StringResult.Trim()))
+                    doc.Editor.WriteMessage("\nUnknown command \"{0}\".", res.StringResult.Trim());
+            }
+            loader.Terminate();
+            doc.Database.Save();
+            Console.WriteLine();
+            return 0;
+        }
+    }
+}
