@@ -136,7 +136,7 @@ namespace LanlaZa.EditorInput
 
         public ObjectId[] GetObjectIds()
         {
-            return (ObjectId[])ids.Clone();
+            return ids;
         }
     }
 
@@ -222,93 +222,62 @@ namespace LanlaZa.EditorInput
 
         public PromptPointResult GetPoint(PromptPointOptions options)
         {
-            PromptingForPoint?.Invoke(this, new PromptPointOptionsEventArgs());
-            PromptPointResult result = Ask<PromptPointResult, Point3d>(options.Message, ParsePoint);
-            PromptedForPoint?.Invoke(this, new PromptPointResultEventArgs());
-            return result;
+            return Ask<PromptPointResult, Point3d>(options.Message, ParsePoint, PromptingForPoint, PromptedForPoint);
         }
 
         public PromptPointResult GetCorner(string message, Point3d basePoint)
         {
-            PromptingForCorner?.Invoke(this, new PromptPointOptionsEventArgs());
-            PromptPointResult result = Ask<PromptPointResult, Point3d>(message, ParsePoint);
-            PromptedForCorner?.Invoke(this, new PromptPointResultEventArgs());
-            return result;
+            return Ask<PromptPointResult, Point3d>(message, ParsePoint, PromptingForCorner, PromptedForCorner);
         }
 
         public PromptDoubleResult GetAngle(string message)
         {
-            PromptingForAngle?.Invoke(this, new PromptAngleOptionsEventArgs());
-            PromptDoubleResult result = Ask<PromptDoubleResult, double>(message, (string text, out double radians) =>
+            return Ask<PromptDoubleResult, double>(message, (string text, out double radians) =>
             {
                 bool ok = ParseDouble(text, out radians);
                 radians *= Math.PI / 180;
                 return ok;
-            });
-            PromptedForAngle?.Invoke(this, new PromptDoubleResultEventArgs());
-            return result;
+            }, PromptingForAngle, PromptedForAngle);
         }
 
         public PromptDoubleResult GetDistance(string message)
         {
-            PromptingForDistance?.Invoke(this, new PromptDistanceOptionsEventArgs());
-            PromptDoubleResult result = Ask<PromptDoubleResult, double>(message, ParseDouble);
-            PromptedForDistance?.Invoke(this, new PromptDoubleResultEventArgs());
-            return result;
+            return Ask<PromptDoubleResult, double>(message, ParseDouble, PromptingForDistance, PromptedForDistance);
         }
 
         public PromptDoubleResult GetDouble(string message)
         {
-            PromptingForDouble?.Invoke(this, new PromptDoubleOptionsEventArgs());
-            PromptDoubleResult result = Ask<PromptDoubleResult, double>(message, ParseDouble);
-            PromptedForDouble?.Invoke(this, new PromptDoubleResultEventArgs());
-            return result;
+            return Ask<PromptDoubleResult, double>(message, ParseDouble, PromptingForDouble, PromptedForDouble);
         }
 
         public PromptIntegerResult GetInteger(string message)
         {
-            PromptingForInteger?.Invoke(this, new PromptIntegerOptionsEventArgs());
-            PromptIntegerResult result = Ask<PromptIntegerResult, int>(message, (string text, out int value) =>
-                int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value));
-            PromptedForInteger?.Invoke(this, new PromptIntegerResultEventArgs());
-            return result;
+            return Ask<PromptIntegerResult, int>(message, (string text, out int value) =>
+                int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out value), PromptingForInteger, PromptedForInteger);
         }
 
         public PromptEntityResult GetEntity(string message)
         {
-            PromptingForEntity?.Invoke(this, new PromptEntityOptionsEventArgs());
-            PromptEntityResult result = Ask<PromptEntityResult, ObjectId>(message, ParseEntity);
-            PromptedForEntity?.Invoke(this, new PromptEntityResultEventArgs());
-            return result;
+            return Ask<PromptEntityResult, ObjectId>(message, ParseEntity, PromptingForEntity, PromptedForEntity);
         }
 
         public PromptNestedEntityResult GetNestedEntity(string message)
         {
-            PromptingForNestedEntity?.Invoke(this, new PromptNestedEntityOptionsEventArgs());
-            PromptNestedEntityResult result = Ask<PromptNestedEntityResult, ObjectId>(message, ParseEntity);
-            PromptedForNestedEntity?.Invoke(this, new PromptNestedEntityResultEventArgs());
-            return result;
+            return Ask<PromptNestedEntityResult, ObjectId>(message, ParseEntity, PromptingForNestedEntity, PromptedForNestedEntity);
         }
 
         public PromptResult GetKeywords(string message, string[] globalKeywords)
         {
-            PromptingForKeyword?.Invoke(this, new PromptKeywordOptionsEventArgs());
-            PromptResult<string> result = Ask<PromptResult<string>, string>(message + " [" + string.Join("/", globalKeywords) + "]", (string text, out string keyword) =>
+            return Ask<PromptResult<string>, string>(message + " [" + string.Join("/", globalKeywords) + "]", (string text, out string keyword) =>
             {
                 keyword = globalKeywords.FirstOrDefault(k => k.Equals(text, StringComparison.OrdinalIgnoreCase));
                 return keyword != null;
-            });
-            result.StringResult = result.Value;
-            PromptedForKeyword?.Invoke(this, new PromptStringResultEventArgs());
-            return result;
+            }, PromptingForKeyword, PromptedForKeyword);
         }
 
         public PromptResult GetString(string message)
         {
-            PromptingForString?.Invoke(this, new PromptStringOptionsEventArgs());
-            PromptResult result = Ask<PromptResult<string>, string>(message, ParseText);
-            PromptedForString?.Invoke(this, new PromptStringResultEventArgs());
-            return result;
+            return Ask<PromptResult<string>, string>(message, ParseText, PromptingForString, PromptedForString);
         }
 
         public PromptSelectionResult GetSelection()
@@ -319,15 +288,12 @@ namespace LanlaZa.EditorInput
         /// <summary>Entities are picked by handle, separated by spaces.</summary>
         public PromptSelectionResult GetSelection(PromptSelectionOptions options)
         {
-            PromptingForSelection?.Invoke(this, new PromptSelectionOptionsEventArgs());
-            PromptSelectionResult result = Ask<PromptSelectionResult, SelectionSet>(options.Message, (string text, out SelectionSet selection) =>
+            return Ask<PromptSelectionResult, SelectionSet>(options.Message, (string text, out SelectionSet selection) =>
             {
                 List<Entity> picked = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(FindEntity).ToList();
                 selection = picked.Contains(null) ? null : new SelectionSet(picked);
                 return selection != null;
-            });
-            PromptedForSelection?.Invoke(this, new PromptSelectionResultEventArgs());
-            return result;
+            }, PromptingForSelection, PromptedForSelection);
         }
 
         /// <summary>File names are asked on the command line, as with file dialogs off.</summary>
@@ -391,18 +357,27 @@ namespace LanlaZa.EditorInput
         }
 
         /// <summary>
-        /// Writes the prompt and reads one line: empty gives None, end of input Cancel, text that
-        /// does not parse Error.
+        /// Raises the prompting event, writes the prompt and reads one line: empty gives None, end
+        /// of input Cancel, text that does not parse Error; then raises the prompted event.
         /// </summary>
-        private TResult Ask<TResult, T>(string message, Parser<T> parse) where TResult : PromptResult<T>, new()
+        private TResult Ask<TResult, T>(string message, Parser<T> parse, Delegate prompting = null, Delegate prompted = null) where TResult : PromptResult<T>, new()
         {
+            Raise(prompting);
             Console.Write(message + ": ");
             string text = ReadLine();
             T value = default(T);
             PromptStatus status = text == null ? PromptStatus.Cancel
                 : text.Length == 0 ? PromptStatus.None
                 : parse(text, out value) ? PromptStatus.OK : PromptStatus.Error;
-            return new TResult { Status = status, StringResult = text, Value = value };
+            TResult result = new TResult { Status = status, StringResult = value as string ?? text, Value = value };
+            Raise(prompted);
+            return result;
+        }
+
+        /// <summary>Raises a PromptingFor... or PromptedFor... event with new arguments of its type.</summary>
+        private void Raise(Delegate handler)
+        {
+            handler?.DynamicInvoke(this, Activator.CreateInstance(handler.GetType().GetGenericArguments()[0]));
         }
 
         /// <summary>
