@@ -84,10 +84,10 @@ namespace LanlaZa.Runtime
         /// </summary>
         private static object Target(MethodInfo method)
         {
-            Type type = method.DeclaringType;
-            Dictionary<Type, object> objects = Application.DocumentManager.MdiActiveDocument.CommandObjects;
             if (method.IsStatic)
                 return null;
+            Type type = method.DeclaringType;
+            Dictionary<Type, object> objects = Application.DocumentManager.MdiActiveDocument.CommandObjects;
             if (!objects.ContainsKey(type))
             {
                 MethodInfo create = type.GetMethod("Create", BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null);

@@ -34,13 +34,14 @@ namespace LanlaZa
             while (true)
             {
                 PromptResult res = doc.Editor.GetString("\nCommand");
-                string[] words = (res.StringResult ?? "").Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                string line = (res.StringResult ?? "").Trim();
+                string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 if (res.Status == PromptStatus.Cancel || (words.Length == 1 && words[0].Equals("QUIT", StringComparison.OrdinalIgnoreCase)))
                     break;
                 if (words.Length == 3 && words[0].Equals("SETVAR", StringComparison.OrdinalIgnoreCase))
                     Application.SetSystemVariable(words[1], words[2]);
-                else if (words.Length > 0 && !loader.Run(res.StringResult.Trim()))
-                    doc.Editor.WriteMessage("\nUnknown command \"{0}\".", res.StringResult.Trim());
+                else if (words.Length > 0 && !loader.Run(line))
+                    doc.Editor.WriteMessage("\nUnknown command \"{0}\".", line);
             }
             loader.Terminate();
             doc.Database.Save();
