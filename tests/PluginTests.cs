@@ -102,6 +102,7 @@ namespace Tests
         {
             Assert.Contains("Point: (4,0,0)", Run("ExSnap\n4,3\n"));
             Assert.Contains("No Snap point found.", Run("ExSnap\n4,3\n", "0 INSERT 5 I1 10 1 20 1 30 0"));
+            Assert.DoesNotContain("Point: (", Run("ExSnap\n\n"));
         }
 
         [Fact]

@@ -35,15 +35,14 @@ namespace DotNetExamples
             try
             {
                 PromptPointResult res = ed.GetPoint("\nPoint");
-                // The snap is tried at the picked point even if the prompt was cancelled, so a
-                // cancelled prompt can land in the catch below too.
+                if (res.Status != PromptStatus.OK)
+                    return;
                 Point3d pt = ed.Snap("near", res.Value);
                 ed.WriteMessage("\nPoint: {0}", pt);
             }
             catch (Exception)
             {
-                // Any failure of the point prompt or of the "near" snap ends up here, not only a
-                // missing snap point.
+                // Any failure of the "near" snap ends up here, not only a missing snap point.
                 ed.WriteMessage("\nNo Snap point found.");
             }
         }

@@ -40,6 +40,7 @@ namespace DotNetPluginStarter
                     // shared across sessions.
                     EventWaitHandle dotnetLoaderWaitHandle = EventWaitHandle.OpenExisting("Global\\DotNetLoaderEvent");
                     dotnetLoaderWaitHandle.Set();
+                    dotnetLoaderWaitHandle.Dispose();
 
                     // A false result is reported as the COM automation component not being
                     // registered, with exit code 3.
