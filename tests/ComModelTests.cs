@@ -9,7 +9,7 @@ using Application = LanlaZa.ApplicationServices.Core.Application;
 
 namespace Tests
 {
-    /// <summary>004's COM classes against the COM model as LanlaZa.exe registers it.</summary>
+    /// <summary>PCAD_AC_X's COM classes against the COM model as LanlaZa.exe registers it.</summary>
     [Collection("CAD")]
     public class ComModelTests
     {

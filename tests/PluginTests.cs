@@ -10,7 +10,7 @@ using Application = LanlaZa.ApplicationServices.Core.Application;
 
 namespace Tests
 {
-    /// <summary>002's commands, typed into LanlaZa.exe with a drawing written by the test.</summary>
+    /// <summary>DotNetExamples' commands, typed into LanlaZa.exe with a drawing written by the test.</summary>
     [Collection("CAD")]
     public class PluginTests
     {

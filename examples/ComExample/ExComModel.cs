@@ -8,7 +8,7 @@ using Application = LanlaZa.ApplicationServices.Core.Application;
 namespace ComExample
 {
     /// <summary>
-    /// Uses each COM class of 004 once against the CAD program's COM model.
+    /// Uses each COM class of PCAD_AC_X once against the CAD program's COM model.
     /// </summary>
     public static class ExComModel
     {
