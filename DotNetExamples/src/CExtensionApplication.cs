@@ -23,11 +23,11 @@ namespace DotNetExamples
             if (ed != null)
             {
                 DateTime dt = DateTime.Now;
-                string a = dt.ToString("HH:mm:ss.ff");
+                string time = dt.ToString("HH:mm:ss.ff");
 
                 string s = String.Format(
                     "{0} ({1}) - " + "DotNetExamples::ExReactorEvent::Application_SystemVariableChanged : {2}",
-                        a,
+                        time,
                         m_nSystemVariableChangedCounter++,
                         e.Name
                         );
